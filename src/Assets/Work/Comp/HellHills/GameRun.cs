@@ -33,6 +33,7 @@ public class GameRun : MonoBehaviour
     public void GameOver()
     {
         runSpeed = 0.0f;
+        acceleration = 0.0f;
         vole.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
         gameOverPanel.SetActive(true);
         audioManager.GetComponents<AudioSource>()[0].enabled = false;
